@@ -1,0 +1,15 @@
+namespace Assets.Code.Core.Utils
+{
+	public abstract class Singleton<T> where T : class, new()
+	{
+		private static T _instance = null;
+
+		/// <summary>
+		/// Each construction overwrites the stored instance, so the most recent object is kept.
+		/// </summary>
+		protected Singleton()
+		{
+			_instance = this as T;
+		}
+	}
+}
