@@ -5,6 +5,14 @@ namespace Assets.Code.Core.Utils
 		private static T _instance = null;
 
 		/// <summary>
+		/// The stored instance, made with new T() on first use.
+		/// </summary>
+		public static T Instance
+		{
+			get { return _instance ?? (_instance = new T()); }
+		}
+
+		/// <summary>
 		/// Each construction overwrites the stored instance, so the most recent object is kept.
 		/// </summary>
 		protected Singleton()

@@ -1,4 +1,5 @@
 using Assets.Code.Core.Utils;
+using CatVsDog.Purchases;
 using Assets.Code.Game.config;
 using Assets.Code.Game.Views.Gameplay;
 using UnityEngine;
@@ -26,6 +27,7 @@ namespace Assets.Code.Game.Service
 
 			Singleton<Core.Models.World>.Instance.Initialize(playerNode);
 			Singleton<GlobalContext>.Instance.InitializeSaving(Singleton<Core.Models.World>.Instance.Player);
+			PurchaseManager.Instance.Initialize();
 
 			_startTime = Time.time;
 		}

@@ -71,12 +71,13 @@ namespace Assets.Code.Game.Service
 
 		private float GetRandomX()
 		{
-			// Steps one or two columns with equal chance, wrapping to 0 past index 4, so two
-			// candies in a row never share a column. For example, 3 + 2 = 5 wraps to 0.
+			// Steps one or two columns with equal chance, wrapping to 0 past the last of the six
+			// columns, so two candies in a row never share a column. For example, 4 + 2 = 6 wraps
+			// to 0.
 			_currentX = (rnd.NextDouble() > 0.5) 
 				? _currentX + 1
 				: _currentX + 2;
-			if (_currentX > 4)
+			if (_currentX > _xCoordinates.Count - 1)
 			{
 				_currentX = 0;
 			}

@@ -3,10 +3,8 @@ using Assets.Code.Core.References;
 using Assets.Code.Core.References.Candies;
 using Assets.Code.Core.Utils;
 using Assets.Code.Game.ViewReferences;
-using Assets.Code.World;
 using UnityEngine;
 using UnityEngine.UI;
-using Logger = Assets.Code.Core.Utils.Logger;
 using Object = UnityEngine.Object;
 
 namespace Assets.Code.Game.Views.Candies

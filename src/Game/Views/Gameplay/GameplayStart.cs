@@ -1,4 +1,3 @@
-using Assets.Code.Core.Events;
 using Assets.Code.Core.Models.levels;
 using Assets.Code.Game.Service;
 using Assets.Code.Game.Views.gameplayMenu;

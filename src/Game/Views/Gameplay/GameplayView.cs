@@ -180,9 +180,8 @@ namespace Assets.Code.Game.Views.Gameplay
         /// </summary>
         private Transform GetRandomCell()
         {
-            // Next(n) returns values from 0 to n-1, so with Count - 1 the last free cell is never
-            // picked; with a single free cell this is Next(0), which returns 0.
-            var index = _cellRandom.Next(_availableCells.Count - 1);
+            // Next(n) returns values from 0 to n-1, so every free cell can be picked.
+            var index = _cellRandom.Next(_availableCells.Count);
             GameObject cell = _availableCells[index];
             _availableCells.RemoveAt(index);
             return cell.transform;

@@ -76,7 +76,7 @@ namespace Assets.Code.Game.Views.Gameplay
                 text.color = _textColors[text];
             //Text - end
             
-            var text2 = cook.Text.GetComponent<TextMesh>();
+            var text2 = cook.Text2.GetComponent<TextMesh>();
             if (_textColors.ContainsKey(text2))
                 text2.color = _textColors[text2];
 

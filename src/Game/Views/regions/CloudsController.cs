@@ -70,9 +70,8 @@ namespace Assets.Code.Game.Views.regions
 		{
 			if (_clouds.Count > 0)
 			{
-				// Next(Count - 1) never picks the last pooled entry, and with one left it always
-				// returns index 0.
-				int index = _random.Next(_clouds.Count - 1);
+				// Next(Count) can pick any pooled entry.
+				int index = _random.Next(_clouds.Count);
 				return _clouds[index];
 			}
 

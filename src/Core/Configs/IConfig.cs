@@ -1,0 +1,7 @@
+namespace Assets.Code.Core.Configs
+{
+    public interface IConfig
+    {
+        string ReferencesJson { get; }
+    }
+}

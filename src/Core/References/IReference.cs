@@ -1,0 +1,7 @@
+namespace Assets.Code.Core.References
+{
+    public interface IReference
+    {
+        string Id { get; }
+    }
+}

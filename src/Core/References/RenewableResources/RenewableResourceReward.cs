@@ -1,0 +1,11 @@
+using Assets.Code.Core.RawData;
+
+namespace Assets.Code.Core.References.RenewableResources
+{
+    public class RenewableResourceReward : Reward
+    {
+        public RenewableResourceReward(INode referenceNode) : base(referenceNode)
+        {
+        }
+    }
+}

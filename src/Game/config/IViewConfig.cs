@@ -1,0 +1,7 @@
+namespace Assets.Code.Game.config
+{
+	public interface IViewConfig
+	{
+		string ViewReferencesJson { get; }
+	}
+}
