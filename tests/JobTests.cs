@@ -204,7 +204,7 @@ namespace Tests
 
 			PickNew();
 			Assert.Contains("Text \"Must NOT give him the same candies\"", Screen);
-			Assert.Contains("Text2 \"Must NOT give him the same candies\"", Screen);
+			Assert.Contains("Text2 \"Must NOT give him the same candies\"\n", Screen);
 			PickRepeated();
 			Assert.Contains("Text \"Oh no! Don't give him the same candies!\"", Screen);
 		}
