@@ -42,10 +42,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A save where the tutorial level is won and the player has the given lives.
+		/// A save where the tutorial level is won, which turned music and sound on, and the player
+		/// has the given lives.
 		/// </summary>
 		protected void WriteSave(int lives, int refreshTime = 0)
 		{
+			File.WriteAllText(Path.Combine(Folder, "playerprefs.json"), "{\"music_on\":1,\"sound_on\":1}");
 			File.WriteAllText(Path.Combine(Folder, "savedGame.gd"), "{\"levels\":{\"0\":{\"stars\":3}},\"renewable_resources\":{\"lives\":{\"amount\":" + lives
 				+ ",\"refresh_time\":" + (refreshTime == 0 ? UnixNow() : refreshTime) + "}}}");
 		}

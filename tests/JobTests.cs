@@ -30,7 +30,7 @@ namespace Tests
 			Assert.Contains("LevelText \"<size=45>1</size>  level\"", screen);
 			Assert.Contains("_text \"5/5\"", screen);
 			Assert.Contains("Audio: playing game_music", Log.ToString());
-			Assert.Contains("Store: initialised", Log.ToString());
+			Assert.Contains("PurchaseManager.Initialize()", Log.ToString());
 			Assert.Equal("0", Player.CurrentGame.CurrentLevel.Id);
 		}
 

@@ -27,9 +27,9 @@ namespace UnityEngine
 
 		public static int Frame { get; private set; }
 
-		public static string ResourcesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static string ResourcesFolder { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		public static string ScenesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Scenes");
+		public static string ScenesFolder { get; } = Path.Combine(AppContext.BaseDirectory, "Scenes");
 
 		/// <summary>
 		/// Drops every object, pending call and tween, and starts again at frame 0 with the given
@@ -122,6 +122,7 @@ namespace UnityEngine
 		private static void StartNew()
 		{
 			MonoBehaviour next;
+			_starting.RemoveAll(i => i.destroyed);
 			while ((next = _starting.FirstOrDefault(i => i.enabledNow && !i.destroyed)) != null)
 			{
 				_starting.Remove(next);
