@@ -2,6 +2,5 @@ namespace Assets.Code.Core.Configs
 {
     public interface IConfig
     {
-        string ReferencesJson { get; }
     }
 }

@@ -2,6 +2,5 @@ namespace Assets.Code.Game.config
 {
 	public interface IViewConfig
 	{
-		string ViewReferencesJson { get; }
 	}
 }
