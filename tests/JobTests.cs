@@ -116,6 +116,16 @@ namespace Tests
 			Assert.Contains("\"amount\":4", SaveFile);
 			Assert.Contains("GameAnalytics: Fail 1", Log.ToString());
 			Assert.Equal(3, Count(Log.ToString(), "Audio: sound Blurp"));
+
+			// A second mistake while the bar still falls from the first.
+			Click("RetryButton");
+			Run("wait 0.6");
+			PickNew();
+			Click("Candy" + Player.CurrentGame.SelectedElements[0].Id + "(");
+			Run("wait 0.5");
+			PickRepeated();
+			Assert.Contains("_progressBar fill 0.14", Screen);
+			Assert.Contains("_star2Particles", Screen);
 		}
 
 		[Fact]
@@ -212,9 +222,12 @@ namespace Tests
 		[Fact]
 		public void LivesRefillOnePerPeriod()
 		{
-			WriteSave(2, UnixNow() - 2 * 1800 - 10);
+			var saved = UnixNow() - 2 * 1800 - 10;
+			WriteSave(2, saved);
 			Start();
 			Assert.Contains("_text \"4/5\"", Screen);
+			// The part of a period past the last refill counts toward the next one.
+			Assert.Equal(saved + 2 * 1800, Player.RenewableResources["lives"].GetNode()["refresh_time"]);
 		}
 
 		[Fact]

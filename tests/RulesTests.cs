@@ -33,6 +33,7 @@ namespace Tests
 
 			player = Load("{\"levels\":{\"0\":{\"stars\":1}},\"renewable_resources\":{\"lives\":{\"amount\":0}}}");
 			Assert.False(player.CurrentGame.CanStart(player, player.Levels["1"]));
+			Assert.False(player.CurrentGame.CurrentGameReference.LosePrice.Check(player));
 		}
 
 		[Fact]

@@ -17,6 +17,8 @@ namespace Assets.Code.Game.Service
 
 		private float _startTime;
 
+		private bool _switched;
+
 		private void Start()
 		{
 			// Order matters here. The server controller must exist before the player node is read,
@@ -47,8 +49,10 @@ namespace Assets.Code.Game.Service
 				-370f + progress * 2 * 370f,
 				_particles.localPosition.y);
 
-			if (dif > duration)
+			// The switch is asked for once; asking again would restart the load and the level.
+			if (dif > duration && !_switched)
 			{
+				_switched = true;
 				var player = Singleton<Core.Models.World>.Instance.Player;
 				if (player.IsTutorial())
 				{

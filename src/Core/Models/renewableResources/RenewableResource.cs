@@ -49,8 +49,8 @@ namespace Assets.Code.Core.Models.renewableResources
             int newAmount = _amount + (now - _refreshTime) / Reference.RefreshPeriod;
             if (_amount != newAmount)
             {
-                // Clock moves to now only when at least one unit was gained.
-                _refreshTime = now;
+                // Clock moves on by the whole periods gained, keeping the part of a period left over.
+                _refreshTime = now - (now - _refreshTime) % Reference.RefreshPeriod;
                 _amount = newAmount > Reference.Maximum ? Reference.Maximum : newAmount;
                 // No event when already at the cap, since the clamp leaves the value unchanged.
                 if(oldAmount != _amount)

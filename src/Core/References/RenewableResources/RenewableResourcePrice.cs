@@ -15,6 +15,11 @@ namespace Assets.Code.Core.References.RenewableResources
 
         public int Amount { get; private set; }
 
+        public override bool Check(Player player)
+        {
+            return player.RenewableResources[Resource].Amount >= Amount;
+        }
+
         public override void Pay(Player player)
         {
             player.RenewableResources[Resource].Increment(-Amount);

@@ -25,6 +25,12 @@ namespace Assets.Code.Game.Service.Splash
 			_image.sprite = sprite;
 		}
 
+		private void OnDisable()
+		{
+			// The sprite copy made in OnEnable goes with it.
+			Destroy(_image.sprite);
+		}
+
 		private void Update()
 		{
 			// Falls parentHeight units per second, so crossing the area takes one second at any

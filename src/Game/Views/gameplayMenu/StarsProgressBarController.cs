@@ -57,6 +57,8 @@ namespace Assets.Code.Game.Views.gameplayMenu
 					: _currentStar == 2 ? _star2Particles 
 					: _currentStar == 1 ? _star1Particles
 					: null;
+				// Set before the animation, so a SetStar call during it starts from this count.
+				_currentStar = star;
 
 				if (particle != null)
 				{
@@ -70,17 +72,15 @@ namespace Assets.Code.Game.Views.gameplayMenu
 				float newProgress = STAR_PROGRESS[star];
 				float currentProgress = _progressBar.fillAmount;
 				// Spread over 60 steps of 1/60 s, about one second; from 0.5 to 0.14 each step
-				// subtracts 0.006.
+				// subtracts 0.006. Each step sets the fill from the start, so a later call that
+				// overlaps this one leaves the bar at its own level.
 				float step = (newProgress - currentProgress)/60;
 				for (int i = 0; i < 60; i++)
 				{	
-					_progressBar.fillAmount += step;
+					_progressBar.fillAmount = currentProgress + step * (i + 1);
 					yield return new WaitForSeconds(1f/60);
 				}
 
-				// Updated only after the animation, so a SetStar call during the animation
-				// compares against the old count.
-				_currentStar = star;
 				// Keeps the particles visible for two seconds before hiding them.
 				yield return new WaitForSeconds(2f);
 

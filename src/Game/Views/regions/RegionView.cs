@@ -74,6 +74,9 @@ namespace Assets.Code.Game.Views.regions
 			base.Dispose();
 			// Object.Destroy on a null object is ignored, so regions without clouds are fine.
 			Object.Destroy(_clouds);
+			// The sprite copies made in Create go with the view.
+			Object.Destroy(Controller.Background.GetComponent<Image>().sprite);
+			Object.Destroy(Controller.UpperBackground.GetComponent<Image>().sprite);
 			foreach (var levelIcon in _levelIcons)
 			{
 				levelIcon.Dispose();
